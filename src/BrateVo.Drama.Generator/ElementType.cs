@@ -1,0 +1,9 @@
+namespace BrateVo.Drama
+{
+    public enum ElementType
+    {
+        Dialog,
+        Panel,
+        Image,
+    }
+}

@@ -1,0 +1,10 @@
+namespace BrateVo.Drama
+{
+    public struct Rectangle
+    {
+        public int X { get; set; }
+        public int Y { get; set; }
+        public int Width { get; set; }
+        public int Height { get; set; }
+    }
+}
