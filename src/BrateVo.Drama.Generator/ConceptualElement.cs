@@ -18,7 +18,7 @@ namespace BrateVo.Drama.Generator
             Context = context;
         }
 
-        public virtual void SetVisibility(bool isVisibyle) => Context.AddInstruction(InstructionFactory.Visibility(Name, isVisibyle));
+        public virtual void SetVisibility(bool isVisible) => Context.AddInstruction(InstructionFactory.Visibility(Name, isVisible));
 
         public virtual void Shake(double distance, bool isWaitReactionAfterEffect = false, int duration = 0)
         {
