@@ -120,7 +120,7 @@ namespace BrateVo.Drama.Generator
         {
             var x = Alignment == PortraitAlignment.Right ? Rectangle.X - Rectangle.Width : Rectangle.X + Rectangle.Width;
 
-            var instruction = appeared ?
+            return appeared ?
                 InstructionFactory.Sequential(
                     InstructionFactory.Position(ImageName, x, Rectangle.Y),
                     InstructionFactory.Opacity(ImageName, 1, 0),
@@ -130,8 +130,6 @@ namespace BrateVo.Drama.Generator
                     InstructionFactory.Opacity(ImageName, 0, 0),
                     InstructionFactory.Position(ImageName, Rectangle.X, Rectangle.Y)
                 );
-
-            return instruction;
         }
     }
 }
