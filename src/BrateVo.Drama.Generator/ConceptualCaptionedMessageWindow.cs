@@ -17,10 +17,10 @@ namespace BrateVo.Drama.Generator
             var width = Rectangle.Width - marginSize;
             var height = Rectangle.Height - marginSize;
 
-            var captionX = x;
-            var captionY = y - 50;
-            var captionWidth = width / 2;
             var captionHeight = 50;
+            var captionX = x;
+            var captionY = y - captionHeight;
+            var captionWidth = width / 2;
 
             DialogName = $"{name}.Dialog";
             CaptionName = $"{name}.Caption";
